@@ -1,0 +1,95 @@
+using UnityEngine;
+
+public enum MainTransition
+{
+    Start,
+    Endings,
+    Exit,
+    BackToMenu,
+    Twitter,
+    Patreon,
+    Discord,
+    Metamorphs,
+    Ducky,
+    Continue,
+    Twitch
+}
+
+public enum Items
+{
+    Flashlight,
+    Batteries,
+    LitFlashlight,
+    BallofBugs,
+    LooseChange,
+    SmallKey,
+    TimeTravelBox,
+    Notes,
+    Artifact,
+    Lard,
+    Claymore,
+    BugPuppets,
+    TechnoJim,
+    Phone,
+    Suit,
+    Casual,
+    Armor,
+    Pasties,
+    AteGabby,
+    AteFood,
+    AteBadFood,
+    HasAmnesia,
+    Gossip,
+    IsLizardDemon,
+    IsGhost,
+    NONE
+}
+
+public enum Music
+{
+    LowKey,
+    Fight,
+    Theme,
+    ThemeRepeat,
+    Upbeat,
+    Secondary
+}
+
+public enum OS
+{
+    WindowsAndOther,
+    Web,
+    Mobile
+}
+
+public enum Sounds
+{
+    NONE,
+    Flashlight,
+    Batteries,
+    BallofBugs,
+    Change,
+    Key,
+    TimeTravelBox,
+    Notes,
+    Artifact,
+    Lard,
+    Claymore,
+    BugPuppets,
+    TechnoJim,
+    EatingBugs,
+    Eating1,
+    Eating2,
+    PourLard,
+    PutOnClothes,
+    PutInBatteries,
+    RachelBreathing,
+    Swallow,
+    UpgradeBox,
+    Unlock,
+    SlamHead,
+    Smash,
+    SmashArtifact,
+    Murmur,
+    BroadcastStartJingle
+}

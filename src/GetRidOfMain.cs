@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GetRidOfMain : TrailerPiece {
+  public Animator myAnim;
+  public override void Activate () {
+    base.Activate ();
+    myAnim.SetTrigger ("Remove");
+  }
+}

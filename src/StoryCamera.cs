@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class StoryCamera : MonoBehaviour
+{
+
+    public void Transition(Directions inDirection)
+    {
+        
+    }
+
+
+}

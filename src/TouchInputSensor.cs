@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class TouchInputSensor : MonoBehaviour {
+  public virtual void OnTouch () {}
+}

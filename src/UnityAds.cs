@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class UnityAds : MonoBehaviour {
+  public StoryParent theListen;
+  public void Awake () {}
+
+  public static void PlayAdd () {
+  }
+
+  public static void ResetTheGame () {
+    StoryParent.theParent.ResetForContinueButton ();
+  }
+}
