@@ -59,33 +59,33 @@ public class MainMenuButton : TouchInputSensor
                 StoryParent.theParent.EndRun();
                 break;
             case MainTransition.Twitter:
-                if(StoryParent.oS == OS.PC || StoryParent.oS == OS.Mobile)
+                if(StoryParent.oS == OS.WindowsAndOther || StoryParent.oS == OS.Mobile)
                 {
                     Application.OpenURL("https://twitter.com/example_dev");
                 }
                 break;
             case MainTransition.Patreon:
-                if (StoryParent.oS == OS.PC || StoryParent.oS == OS.Mobile) {
+                if (StoryParent.oS == OS.WindowsAndOther || StoryParent.oS == OS.Mobile) {
                     Application.OpenURL("https://www.patreon.com/example_dev");
                 }
                 break;
             case MainTransition.Discord:
-                if (StoryParent.oS == OS.PC || StoryParent.oS == OS.Mobile) {
+                if (StoryParent.oS == OS.WindowsAndOther || StoryParent.oS == OS.Mobile) {
                     Application.OpenURL("https://discord.gg/INVITE_CODE");
                 }
                 break;
-            case MainTransition.Syravex:
-                if (StoryParent.oS == OS.PC || StoryParent.oS == OS.Mobile) {
+            case MainTransition.Metamorphs:
+                if (StoryParent.oS == OS.WindowsAndOther || StoryParent.oS == OS.Mobile) {
                     Application.OpenURL("https://twitter.com/example_studio");
                 }
                 break;
             case MainTransition.Ducky:
-                if (StoryParent.oS == OS.PC || StoryParent.oS == OS.Mobile) {
+                if (StoryParent.oS == OS.WindowsAndOther || StoryParent.oS == OS.Mobile) {
                     Application.OpenURL("https://store.steampowered.com/app/STEAM_APP_ID/");
                 }
                 break;
             case MainTransition.Twitch:
-                if (StoryParent.oS == OS.PC || StoryParent.oS == OS.Mobile) {
+                if (StoryParent.oS == OS.WindowsAndOther || StoryParent.oS == OS.Mobile) {
                     Application.OpenURL("https://www.twitch.tv/example_dev");
                 }
                 break;

@@ -5,6 +5,7 @@ public class UnityAds : MonoBehaviour {
   public void Awake () {}
 
   public static void PlayAdd () {
+    ResetTheGame ();
   }
 
   public static void ResetTheGame () {
