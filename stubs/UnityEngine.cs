@@ -571,10 +571,30 @@ namespace UnityEngine
     public static class PlayerLoop
     {
         public static List<GameObject> objects = new List<GameObject>();
+        static Dictionary<FieldInfo, object> theStatics;
 
-        // A new empty scene; play stops.
-        public static void Clear()
+        // A new empty scene; play stops. As Unity's domain reload does, the game's statics go back to
+        // what they were at the first Clear, before play ever began.
+        public static void Clear(Assembly game)
         {
+            if (theStatics == null)
+            {
+                theStatics = new Dictionary<FieldInfo, object>();
+                foreach (System.Type t in game.GetTypes())
+                {
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        if (!f.IsLiteral && !f.IsInitOnly)
+                        {
+                            theStatics[f] = f.GetValue(null);
+                        }
+                    }
+                }
+            }
+            foreach (KeyValuePair<FieldInfo, object> f in theStatics)
+            {
+                f.Key.SetValue(null, f.Value);
+            }
             objects.Clear();
             Application.isPlaying = false;
             Application.openedURLs.Clear();
