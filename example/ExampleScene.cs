@@ -209,7 +209,7 @@ public class ExampleScene
         p.nodes = nodes.ToArray();
     }
 
-    static Option Choice(string text, string to, string sets = "", string expires = "", string needs = "", Endings ending = Endings.NoFood, bool resetsTime = false, bool leavesRoom = false, bool ignoreTime = false)
+    public static Option Choice(string text, string to, string sets = "", string expires = "", string needs = "", Endings ending = Endings.NoFood, bool resetsTime = false, bool leavesRoom = false, bool ignoreTime = false)
     {
         return new Option { displayText = text, transition = to, adjustsVariable = sets, adjustsVarToValue = 1, checkExpire = expires, myRequirement = new RequirementHolder(needs, needs == "" ? 0 : 1), willBeEnding = ending, isResettingTime = resetsTime, isLeaveRoom = leavesRoom, ignoreTimeIfUnder = ignoreTime };
     }
@@ -314,18 +314,24 @@ public class ExampleScene
         return shown;
     }
 
+    // Where a thing is on the screen, in pixels, seen by the main camera.
+    public static Vector3 ScreenPoint(Component c)
+    {
+        Camera camera = Camera.main;
+        Vector3 d = c.transform.position - camera.transform.position;
+        float halfWidth = camera.orthographicSize * Screen.width / Screen.height;
+        return new Vector3((d.x / halfWidth + 1) / 2 * Screen.width, (d.y / camera.orthographicSize + 1) / 2 * Screen.height, 0);
+    }
+
     // A click: on Mobile a touch at the thing's place on the screen, through StoryParent.Update;
     // elsewhere the mouse, as OnMouseDown.
     public void Click(Component c)
     {
         if (StoryParent.oS == OS.Mobile)
         {
-            Camera camera = Camera.main;
-            Vector3 d = c.transform.position - camera.transform.position;
-            float halfWidth = camera.orthographicSize * Screen.width / Screen.height;
             Touch touch = new Touch();
             touch.phase = TouchPhase.Began;
-            touch.position = new Vector3((d.x / halfWidth + 1) / 2 * Screen.width, (d.y / camera.orthographicSize + 1) / 2 * Screen.height, 0);
+            touch.position = ScreenPoint(c);
             Input.touches = new Touch[] { touch };
             PlayerLoop.Frame(frameTime);
         }
