@@ -55,7 +55,10 @@ public static class Program
                 continue;
             }
             scene.Run(seconds);
-            Console.Write(Describe(scene));
+            if (Application.isPlaying)
+            {
+                Console.Write(Describe(scene));
+            }
         }
         Console.WriteLine("Quit; progress saved in " + Application.persistentDataPath);
         return 0;
