@@ -171,7 +171,7 @@ public class ExampleScene
         p.optionsParent.myNodes = new OptionsNode[4];
         for (int i = 0; i < 4; i++)
         {
-            OptionsNode o = Touchable<OptionsNode>("Option" + (i + 1), new Vector3(8, 1, 0));
+            OptionsNode o = Touchable<OptionsNode>("Option" + (i + 1), new Vector3(8, 1, 0), 8);
             o.inPos = new Vector3(4, -0.5f - i * 1.2f, 0);
             o.offPos = new Vector3(20, o.inPos.y, 0);
             o.myText = o.gameObject.AddComponent<TextMeshPro>();
@@ -254,18 +254,18 @@ public class ExampleScene
         return g.GetComponent<T>() ?? g.AddComponent<T>();
     }
 
-    static T Touchable<T>(string name, Vector3 at) where T : TouchInputSensor, new()
+    static T Touchable<T>(string name, Vector3 at, float width) where T : TouchInputSensor, new()
     {
         GameObject g = new GameObject(name);
         g.tag = "Input";
         g.transform.localPosition = at;
-        g.AddComponent<BoxCollider>().size = new Vector3(typeof(T) == typeof(OptionsNode) ? 8 : 1.5f, 1, 1);
+        g.AddComponent<BoxCollider>().size = new Vector3(width, 1, 1);
         return g.AddComponent<T>();
     }
 
     MainMenuButton Button(MainTransition transition, OffAndOn panel, Vector3 at)
     {
-        MainMenuButton b = Touchable<MainMenuButton>(transition.ToString(), Vector3.zero);
+        MainMenuButton b = Touchable<MainMenuButton>(transition.ToString(), Vector3.zero, 1.5f);
         b.transform.parent = panel.transform;
         b.transform.localPosition = at;
         b.myTransition = transition;

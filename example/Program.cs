@@ -41,9 +41,9 @@ public static class Program
             {
                 seconds = wait;
             }
-            else if (int.TryParse(words[0], out int number) && number >= 1 && number <= 4 && scene.ShownOptions()[number - 1] != null)
+            else if (int.TryParse(words[0], out int number) && number >= 1 && number <= 4 && scene.ShownOptions()[number - 1] is OptionsNode option)
             {
-                scene.Click(scene.ShownOptions()[number - 1]);
+                scene.Click(option);
             }
             else if (Enum.TryParse(words[0], true, out MainTransition transition) && scene.ShownButton(transition) != null)
             {
@@ -86,9 +86,10 @@ public static class Program
         {
             s.Append("STORY (" + StoryNode.active.title + "): " + Plain(StoryNode.active.myText.text) + "\n");
         }
+        OptionsNode[] shown = scene.ShownOptions();
         for (int i = 0; i < 4; i++)
         {
-            OptionsNode o = scene.ShownOptions()[i];
+            OptionsNode o = shown[i];
             s.Append(o == null ? "" : "  " + (i + 1) + ". " + Plain(o.myText.text) + (o.myBack.color.Equals(o.specialBack) ? "  (special)" : o.myBack.color.Equals(o.roomLeaveBack) ? "  (leaves the room)" : "") + "\n");
         }
         s.Append(p.theLocation.shouldBeOn ? "Location: " + Plain(scene.where.myText.text) + "\n" : "");
