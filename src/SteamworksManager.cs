@@ -60,6 +60,7 @@ public class SteamworksManager : MonoBehaviour
                 if (!gotIt)
                 {
                     SteamUserStats.SetAchievement(achieve);
+                    SteamUserStats.StoreStats();
                 }
             }
         } catch

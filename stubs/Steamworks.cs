@@ -31,14 +31,22 @@ namespace Steamworks
         public static bool Init()
         {
             initialized = owned;
+            SteamUserStats.Load();
             return initialized;
         }
     }
 
-    // Achievements are kept in memory, and only after a successful Init.
+    // Achievements are kept in memory, and only after a successful Init. SetAchievement changes the local
+    // copy; StoreStats sends it on, and each Init loads only what was stored, so what was not stored is lost.
     public static class SteamUserStats
     {
         static HashSet<string> theAchieved = new HashSet<string>();
+        static HashSet<string> theStored = new HashSet<string>();
+
+        internal static void Load()
+        {
+            theAchieved = new HashSet<string>(theStored);
+        }
 
         public static bool GetAchievement(string pchName, out bool pbAchieved)
         {
@@ -49,6 +57,15 @@ namespace Steamworks
         public static bool SetAchievement(string pchName)
         {
             return SteamAPI.initialized && theAchieved.Add(pchName);
+        }
+
+        public static bool StoreStats()
+        {
+            if (SteamAPI.initialized)
+            {
+                theStored.UnionWith(theAchieved);
+            }
+            return SteamAPI.initialized;
         }
     }
 }

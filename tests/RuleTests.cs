@@ -379,6 +379,7 @@ public class SteamRules : Game
         Play();
         Assert.True(SteamworksManager.m_bInitialized);
         EatBugs();
+        SteamAPI.Init();
         Assert.True(SteamUserStats.GetAchievement("AteBugBall", out bool had) && had);
     }
 }
