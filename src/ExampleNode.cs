@@ -6,8 +6,8 @@ public class ExampleNodeParent : MonoBehaviour {
   public Transform jumpToThis;
   public float timer;
   public float speed;
-  bool gerpinHoggleForTheYeetsAndBeets;
-  bool cameraMe;
+  bool isScrolling;
+  bool isZoomingOut;
   public Camera myCamera;
 
   public SpriteRenderer blackout;
@@ -40,14 +40,14 @@ public class ExampleNodeParent : MonoBehaviour {
     }
 
     if (timer > 3.7f && timer < 4f) {
-      gerpinHoggleForTheYeetsAndBeets = true;
+      isScrolling = true;
     }
 
     if (timer > 7f) {
-      cameraMe = true;
+      isZoomingOut = true;
     }
 
-    if (gerpinHoggleForTheYeetsAndBeets) {
+    if (isScrolling) {
       if (speed < 0.5f) {
         speed += Time.deltaTime * 0.1f;
       }
@@ -62,7 +62,7 @@ public class ExampleNodeParent : MonoBehaviour {
       }
     }
 
-    if (cameraMe) {
+    if (isZoomingOut) {
       myCamera.orthographicSize += Time.deltaTime * 0.35f;
 
       myCamera.transform.position += new Vector3(0.005f, 0.0004f, 0);
@@ -92,18 +92,18 @@ public class ExampleNode : MonoBehaviour {
   public GameObject bottom;
   public GameObject bottomMore;
 
-  public bool erpsin;
-  public bool erpsin2;
+  public bool didShowTop;
+  public bool didShowBottom;
 
   public void DidReset (float atTime) {
-    if (atTime > 7 && !erpsin) {
+    if (atTime > 7 && !didShowTop) {
       top.SetActive (true);
       topMore.SetActive (true);
-      erpsin = true;
+      didShowTop = true;
     }
 
-    if (atTime > 7.5f && !erpsin2) {
-      erpsin2 = true;
+    if (atTime > 7.5f && !didShowBottom) {
+      didShowBottom = true;
       bottom.SetActive (true);
       bottomMore.SetActive (true);
     }
