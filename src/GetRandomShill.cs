@@ -6,10 +6,10 @@ public class GetRandomShill : MonoBehaviour
 
     public void GetRandomizedShill()
     {
-        int onObject = Mathf.RoundToInt(Random.Range(0.0f, (float)getRandom.Length - 0.5f));
+        int onObject = Mathf.RoundToInt(Random.Range(0.0f, getRandom.Length - 0.5f));
         if(StoryParent.isSteam)
         {
-            onObject = Mathf.RoundToInt(Random.Range(0.0f, (float)getRandom.Length - 1.0f - 0.5f));
+            onObject = Mathf.RoundToInt(Random.Range(0.0f, getRandom.Length - 1.0f - 0.5f));
         }
 
         for(int i = 0; i < getRandom.Length; i++)

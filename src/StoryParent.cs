@@ -528,7 +528,7 @@ public class StoryParent : MonoBehaviour {
     foreach (Touch touch in Input.touches) {
       if (!hasTouch) {
         if (touch.phase == TouchPhase.Began) {
-          Ray ray = Camera.main.ScreenPointToRay ((Vector3) touch.position);
+          Ray ray = Camera.main.ScreenPointToRay (touch.position);
           RaycastHit hit = new RaycastHit ();
 
           if (Physics.Raycast (ray, out hit, Mathf.Infinity)) {
