@@ -264,18 +264,18 @@ public class StoryParent : MonoBehaviour {
     runData = new Dictionary<string, int> ();
     myStory = new Dictionary<string, StoryNode> ();
 
-    string path = "";
+    string savedText = "";
     if (oS != OS.Web) {
       if (!File.Exists (Application.persistentDataPath + "/NoSaveData.savedata")) {
         File.Create (Application.persistentDataPath + "/NoSaveData.savedata").Close ();
       }
 
-      path = File.ReadAllText (Application.persistentDataPath + "/NoSaveData.savedata");
+      savedText = File.ReadAllText (Application.persistentDataPath + "/NoSaveData.savedata");
     } else {
-      path = PlayerPrefs.GetString ("saveData", "");
+      savedText = PlayerPrefs.GetString ("saveData", "");
     }
     char[] mySplit = { ':' };
-    string[] arrayOfSplit = path.Split (mySplit);
+    string[] arrayOfSplit = savedText.Split (mySplit);
 
     foreach (string s in arrayOfSplit) {
       if (s.Trim () != "") {
